@@ -113,6 +113,10 @@ namespace WpfUtils.Annotations
     { }
 
     [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+    { }
+
+    [AttributeUsage(AttributeTargets.Method)]
     public sealed class SourceTemplateAttribute : Attribute
     { }
 
