@@ -19,7 +19,7 @@ namespace WpfUtils
 
         public Object ConvertBack(Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
         {
-            bool val = (bool) value;
+            bool val = (Visibility) value != Visibility.Visible;
             return val;
         }
     }
