@@ -261,8 +261,7 @@ namespace WpfUtils
         {
             get
             {
-                var decimalSeperator = _decimalSeparator;
-                return "Enter a number in the range 0" + decimalSeperator + "001 to 2" + decimalSeperator + "000";
+                return "Enter a number in the range 0" + _decimalSeparator + "001 to 2" + _decimalSeparator + "000";
             }
         }
 
@@ -273,8 +272,7 @@ namespace WpfUtils
         {
             get
             {
-                var decimalSeperator = _decimalSeparator;
-                return "Enter a number in the range 1" + decimalSeperator + "0 to 10" + decimalSeperator + "0";
+                return "Enter a number in the range 1" + _decimalSeparator + "0 to 10" + _decimalSeparator + "0";
             }
         }
 
