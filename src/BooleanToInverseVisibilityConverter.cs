@@ -13,14 +13,12 @@ namespace WpfUtils
         /// </summary>
         public Object Convert(Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
         {
-            Visibility visibility = ((bool)value) ? Visibility.Collapsed : Visibility.Visible;
-            return visibility;
+            return (bool)value ? Visibility.Collapsed : Visibility.Visible;
         }
 
         public Object ConvertBack(Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
         {
-            bool val = (Visibility) value != Visibility.Visible;
-            return val;
+            return (Visibility) value != Visibility.Visible;
         }
     }
 }
