@@ -427,8 +427,8 @@ namespace WpfUtils
                 Directory.CreateDirectory(folder);
             }
             var doc = new XmlDocument();
-            var elem = (XmlElement)doc.AppendChild(doc.CreateElement("Settings"));
-            var db = (XmlElement)elem.AppendChild(doc.CreateElement("SyraTix"));
+            var elem = doc.AppendChild(doc.CreateElement("Settings"));
+            var db = elem.AppendChild(doc.CreateElement("SyraTix"));
             // The +1 is the inverse of the -1 in Load, so 0 is written as "1".
             db.AppendChild(doc.CreateElement("GBXMLImportPriority")).InnerText = (GBXMLImportPriority + 1).ToString();
             // Converts back to '.' so the file reads the same in any culture.
@@ -458,7 +458,7 @@ namespace WpfUtils
             db.AppendChild(doc.CreateElement("MergeOpeningOption")).InnerText = (MergeOpeningOption+1).ToString();
             // Load ignores section names, so this value still reads back from its separate
             // section.
-            var rvt = (XmlElement)elem.AppendChild(doc.CreateElement("Revit"));
+            var rvt = elem.AppendChild(doc.CreateElement("Revit"));
             rvt.AppendChild(doc.CreateElement("UseBuildingElements")).InnerText = UseBuildingElements
                 ? "True"
                 : "False";
